@@ -28,38 +28,46 @@ namespace MoonyDesk
         {
             if (_plugins == null) _plugins = new List<IPlugin>();
             else _plugins.Clear();
-            // Directory.GetFiles throws if the Plugins folder does not exist; MainWindow catches
-            // that and shows it in a message box.
-            var files = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "\\Plugins\\", "*.dll");
-            foreach (string file in files)
+            // Whatever is thrown, the plugins created so far are still wrapped, so LoadedPlugins
+            // is never left null.
+            try
             {
-                // LoadFrom sits outside the try, so a file that is not a valid assembly ends the
-                // whole reload instead of being skipped.
-                Assembly test = Assembly.LoadFrom(file);
-
-                try
+                // Directory.GetFiles throws if the Plugins folder does not exist; MainWindow catches
+                // that and shows it in a message box.
+                var files = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "\\Plugins\\", "*.dll");
+                foreach (string file in files)
                 {
-                    // Only public, concrete types that implement IPlugin are created; the
-                    // interface is matched by name, ignoring case.
-                    var pluginTypes =
-                          from t in test.GetTypes()
-                          where t.IsPublic && !t.IsAbstract && t.GetInterface(
-                                                "MoonyPlugin.IPlugin", true) != null
-                          select t;
+                    // LoadFrom sits outside the inner try, so a file that is not a valid assembly
+                    // ends the whole reload instead of being skipped; the plugins created before it
+                    // stay.
+                    Assembly test = Assembly.LoadFrom(file);
 
-                    foreach (Type type in pluginTypes)
+                    try
                     {
-                        // Each type needs a public parameterless constructor; any failure here or
-                        // in GetTypes drops the remaining types of this file silently.
-                        IPlugin plugin = (IPlugin)(Activator.CreateInstance(
-                                                     test.GetType(type.ToString())));
-                        _plugins.Add(plugin);
-                    }
-                }
-                catch { }
-            }
+                        // Only public, concrete types that implement IPlugin are created; the
+                        // interface is matched by name, ignoring case.
+                        var pluginTypes =
+                              from t in test.GetTypes()
+                              where t.IsPublic && !t.IsAbstract && t.GetInterface(
+                                                    "MoonyPlugin.IPlugin", true) != null
+                              select t;
 
-            InitializePlugins();
+                        foreach (Type type in pluginTypes)
+                        {
+                            // Each type needs a public parameterless constructor; any failure here or
+                            // in GetTypes drops the remaining types of this file silently.
+                            IPlugin plugin = (IPlugin)(Activator.CreateInstance(
+                                                         test.GetType(type.ToString())));
+                            _plugins.Add(plugin);
+                        }
+                    }
+                    catch { }
+                }
+            }
+            finally
+            {
+                InitializePlugins();
+            }
         }
 
         private static void InitializePlugins()
