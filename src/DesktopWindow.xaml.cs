@@ -57,7 +57,8 @@ namespace MoonyDesk
         {
             get { return (bool)GetValue(MovableProperty); }
             // Only this CLR setter applies the native style. Values set through SetValue, bindings
-            // or XAML skip SetMovable. Before Loaded, _hwnd is still zero.
+            // or XAML skip SetMovable. Before Loaded, _hwnd is still zero, so Window_Loaded applies
+            // the value again.
             set
             {
                 SetValue(MovableProperty, value);
@@ -68,7 +69,8 @@ namespace MoonyDesk
         public bool Topmost2
         {
             get { return (bool)GetValue(Topmost2Property); }
-            // As with Movable, only this setter calls SetTopmost.
+            // As with Movable, only this setter calls SetTopmost; before Loaded it has no effect,
+            // so Window_ContentRendered applies the value again.
             set
             {
                 SetValue(Topmost2Property, value);
@@ -83,14 +85,15 @@ namespace MoonyDesk
 
             // ウィンドウのスタイルを変更する。
             SetWindowLong(_hwnd, -20, GetWindowLong(_hwnd, -20) | 0x00000080);
+            SetMovable(Movable);
         }
         private void Window_ContentRendered(object sender, EventArgs e)
         {
-            // HWND_BOTTOM (1) places the window beneath other windows. Flags 0x1|0x2|0x8 are
+            // A topmost widget goes above other windows, any other beneath them with HWND_BOTTOM
+            // (1). SetTopmost's SetWindowPos flags 0x1|0x2|0x8 are
             // SWP_NOSIZE|SWP_NOMOVE|SWP_NOREDRAW, so the zero position and size arguments are
             // ignored.
-            SetWindowPos(_hwnd, new IntPtr(1), 0, 0, 0, 0, 0x1 | 0x2 | 0x8);
-            SetWindowPos(_hwnd, new IntPtr(1), 0, 0, 0, 0, 0x1 | 0x2 | 0x8);
+            SetTopmost(Topmost2);
         }
 
         /// <summary>
