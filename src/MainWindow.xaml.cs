@@ -25,6 +25,8 @@ namespace MoonyDesk
 
         private SettingsWindow _settingWnd = null;
 
+        private System.Windows.Forms.NotifyIcon _notifyIcon = new System.Windows.Forms.NotifyIcon();
+
         public MainWindow()
         {
             InitializeComponent();
@@ -45,6 +47,17 @@ namespace MoonyDesk
             timer.Interval = TimeSpan.FromMinutes(15);
             timer.Tick += new EventHandler(workingSetTimer_Tick); 
             timer.Start();
+
+            // The main window is hidden, so the notification area icon opens its context menu.
+            _notifyIcon.Icon = System.Drawing.SystemIcons.Application;
+            _notifyIcon.Text = "MoonyDesk";
+            _notifyIcon.Click += new EventHandler(notifyIcon_Click);
+            _notifyIcon.Visible = true;
+        }
+
+        private void notifyIcon_Click(object sender, EventArgs e)
+        {
+            ContextMenu.IsOpen = true;
         }
 
         private void workingSetTimer_Tick(object sender, EventArgs e)
@@ -155,6 +168,7 @@ namespace MoonyDesk
 
         private void Close_Click(object sender, RoutedEventArgs e)
         {
+            _notifyIcon.Dispose();
             Application.Current.Shutdown();
         }
     }
