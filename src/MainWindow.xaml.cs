@@ -21,7 +21,7 @@ namespace MoonyDesk
         /// it can.
         /// </summary>
         [DllImport("kernel32", EntryPoint = "SetProcessWorkingSetSize")]
-        static extern bool SetProcessWorkingSetSize(IntPtr handle, int minSize, int maxSize);
+        static extern bool SetProcessWorkingSetSize(IntPtr handle, IntPtr minSize, IntPtr maxSize);
 
         private SettingsWindow _settingWnd = null;
 
@@ -78,7 +78,7 @@ namespace MoonyDesk
         private void ClearWorkingSet()
         {
             IntPtr h = Process.GetCurrentProcess().Handle;
-            SetProcessWorkingSetSize(h, -1, -1);
+            SetProcessWorkingSetSize(h, new IntPtr(-1), new IntPtr(-1));
         }
 
         /// <summary>

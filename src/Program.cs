@@ -35,15 +35,15 @@ namespace MoonyDesk
                 // Directory.GetFiles throws if the Plugins folder does not exist; MainWindow catches
                 // that and shows it in a message box.
                 var files = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory + "\\Plugins\\", "*.dll");
+                // A file that is not a valid assembly, or a type that fails, is skipped and the
+                // other files and types still load; the last such error is thrown after the loop.
+                Exception loadError = null;
                 foreach (string file in files)
                 {
-                    // LoadFrom sits outside the inner try, so a file that is not a valid assembly
-                    // ends the whole reload instead of being skipped; the plugins created before it
-                    // stay.
-                    Assembly test = Assembly.LoadFrom(file);
-
                     try
                     {
+                        Assembly test = Assembly.LoadFrom(file);
+
                         // Only public, concrete types that implement IPlugin are created; the
                         // interface is matched by name, ignoring case.
                         var pluginTypes =
@@ -54,15 +54,20 @@ namespace MoonyDesk
 
                         foreach (Type type in pluginTypes)
                         {
-                            // Each type needs a public parameterless constructor; any failure here or
-                            // in GetTypes drops the remaining types of this file silently.
-                            IPlugin plugin = (IPlugin)(Activator.CreateInstance(
-                                                         test.GetType(type.ToString())));
-                            _plugins.Add(plugin);
+                            // Each type needs a public parameterless constructor; a failure in
+                            // GetTypes skips this file.
+                            try
+                            {
+                                IPlugin plugin = (IPlugin)(Activator.CreateInstance(
+                                                             test.GetType(type.ToString())));
+                                _plugins.Add(plugin);
+                            }
+                            catch (Exception e) { loadError = e; }
                         }
                     }
-                    catch { }
+                    catch (Exception e) { loadError = e; }
                 }
+                if (loadError != null) throw loadError;
             }
             finally
             {
