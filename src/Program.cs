@@ -42,12 +42,12 @@ namespace MoonyDesk
                 {
                     try
                     {
-                        Assembly test = Assembly.LoadFrom(file);
+                        Assembly assembly = Assembly.LoadFrom(file);
 
                         // Only public, concrete types that implement IPlugin are created; the
                         // interface is matched by name, ignoring case.
                         var pluginTypes =
-                              from t in test.GetTypes()
+                              from t in assembly.GetTypes()
                               where t.IsPublic && !t.IsAbstract && t.GetInterface(
                                                     "MoonyPlugin.IPlugin", true) != null
                               select t;
@@ -59,7 +59,7 @@ namespace MoonyDesk
                             try
                             {
                                 IPlugin plugin = (IPlugin)(Activator.CreateInstance(
-                                                             test.GetType(type.ToString())));
+                                                             assembly.GetType(type.ToString())));
                                 _plugins.Add(plugin);
                             }
                             catch (Exception e) { loadError = e; }
