@@ -1,7 +1,5 @@
 using System;
-using System.IO.Compression;
 using System.Runtime.InteropServices;
-using System.Security.RightsManagement;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
